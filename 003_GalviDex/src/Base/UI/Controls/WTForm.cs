@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace GalviDex.Base.UI.Controls
+{
+    public class WTForm : Form
+    {
+    }
+}
