@@ -1,0 +1,7 @@
+namespace GalviDex.Protection.detail
+{
+    public interface ILicenseCNCArchive : ILicenseGeneric
+    {
+        bool IsModule { get; }
+    }
+}

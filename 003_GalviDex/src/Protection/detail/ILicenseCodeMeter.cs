@@ -1,0 +1,7 @@
+namespace GalviDex.Protection.detail
+{
+    internal interface ILicenseCodeMeter : ILicenseGeneric
+    {
+        int ProductCode { get; }
+    }
+}

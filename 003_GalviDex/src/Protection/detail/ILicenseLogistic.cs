@@ -1,0 +1,7 @@
+namespace GalviDex.Protection.detail
+{
+    public interface ILicenseLogistic : ILicenseGeneric
+    {
+        int Sites { get; }
+    }
+}
