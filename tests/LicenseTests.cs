@@ -36,9 +36,12 @@ namespace GalviDex.Tests
         [Fact]
         public void CodeMeterHardwareWithoutALicenceRefusesAndStaysInvalid()
         {
-            // Created off xunit's synchronisation context: the change loop's worker waits for ever
-            // on a hardware event, as it does in the program.
-            var hardware = System.Threading.Tasks.Task.Run(() => new Hardware()).Result;
+            // Created on a plain thread, off xunit's synchronisation context: the change loop's worker
+            // waits for ever on a hardware event, as it does in the program.
+            Hardware hardware = null;
+            var creator = new System.Threading.Thread(() => hardware = new Hardware());
+            creator.Start();
+            creator.Join();
             Assert.False(Hardware.CheckForHardware());
             Assert.False(hardware.ExistLicense(WTLicense.Product.Protection));
             Assert.Null(hardware.OccupyLicense(WTLicense.Product.ToolLibrary));
