@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of the byte sources.
+/// </summary>
+internal abstract class ByteSourceBase
+{
+}

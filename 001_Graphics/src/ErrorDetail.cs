@@ -1,0 +1,6 @@
+/// <summary>
+/// The detail an ItemException carries.
+/// </summary>
+internal sealed class ErrorDetail
+{
+}

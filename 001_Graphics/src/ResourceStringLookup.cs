@@ -1,0 +1,23 @@
+using System.Globalization;
+
+/// <summary>
+/// The code keeps its strings behind numeric keys. They stay hidden: a key gives its own decimal
+/// text.
+/// </summary>
+internal static class ResourceStringLookup
+{
+    public static string GetString(int key)
+    {
+        return key.ToString(CultureInfo.InvariantCulture);
+    }
+
+    public static string iux(int key)
+    {
+        return GetString(key);
+    }
+
+    public static string Get(int key)
+    {
+        return GetString(key);
+    }
+}
