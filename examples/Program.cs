@@ -3,7 +3,7 @@ using System;
 namespace Examples
 {
     /// <summary>
-    /// The host's part for the libraries: `Examples graphics`.
+    /// The host's part for the libraries: `Examples graphics`, `Examples isopart ITEM.txt`.
     /// </summary>
     internal static class Program
     {
@@ -14,8 +14,11 @@ namespace Examples
                 case "graphics":
                     GraphicsExample.Run();
                     return 0;
+                case "isopart" when args.Length > 1:
+                    IsoPartExample.Run(args[1]);
+                    return 0;
                 default:
-                    Console.Error.WriteLine("usage: Examples graphics");
+                    Console.Error.WriteLine("usage: Examples graphics | isopart ITEM.txt");
                     return 2;
             }
         }

@@ -11,7 +11,7 @@ namespace ISOPartDataProvider
         /// 3 type + 2 form + 1 unit + 4 size, so "SKG1000400" gives type SKG, form 10, unit 0 and
         /// size 0400. Returns null when no table entry fits.
         /// </summary>
-        public static int? GetWTId(string MCType, string MCForm, string MCSize, string MCCode, string MCUnit_UST, string MCUnit, float MCDCON, string IIC)
+        public static int? GetWTId(string MCType, string MCForm, string MCSize, string MCCode, string MCUnit_UST, string MCUnit, float MCDCON, string IIC = null)
         {
             // Codes shorter than 10 characters are ignored as a whole, so a partial code never
             // mixes with the separate arguments.
@@ -1834,7 +1834,7 @@ namespace ISOPartDataProvider
         /// when a maximum size is present and 2 otherwise. Every other type, including a null type,
         /// gets 1.
         /// </summary>
-        public static short? GetMatchMode(string MCType, string MCCode, string MCDCBN, string MCDCBX)
+        public static short? GetMatchMode(string MCType, string MCCode, string MCDCBN = null, string MCDCBX = null)
         {
             if (!string.IsNullOrEmpty(MCCode) && MCCode.Length >= 10)
             {

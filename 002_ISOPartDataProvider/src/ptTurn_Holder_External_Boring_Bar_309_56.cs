@@ -53,7 +53,7 @@ namespace ISOPartDataProvider
             {
                 // MaskNr is only read together with a positive sub-type. An absent or zero MaskNr
                 // attribute would set MaskNr to 0.
-                MaskNr = (int)Convert.ToInt16(item.GetAttributeValue("MaskNr"));
+                MaskNr = (short)Convert.ToInt16(item.GetAttributeValue("MaskNr"));
                 MasksSubNr = tBA;
             }
 
