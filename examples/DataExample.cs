@@ -13,6 +13,7 @@ namespace Examples
         public static void Run(string databasePath, string query)
         {
             var provider = WTDataProvider.GetInstance(databasePath, openConnectionImmediately: true);
+            WTApplication.WTDP = provider;
             Console.WriteLine(provider.DisplayName);
             foreach (DataRow table in provider.GetSchema().Rows)
                 Console.WriteLine("table: " + table["TABLE_NAME"] + " (" + table["TABLE_TYPE"] + ")");
