@@ -44,6 +44,15 @@ namespace GalviDex.Tests
         }
 
         [Fact]
+        public void TheFinderTakesClassesWithTheirOwnTestDecimalIntegersScrewTypesAndPartHandlerNames()
+        {
+            Assert.Equal("ptGenericDrill", Part<ptGenericDrill>(Item("", "DRILL_SOLID_CHAMFER", "DC=10", "OAL=103", "LU=50")).O7);
+            Assert.Equal((short?)66, Part<ptDrill_Solid_Step_302_66>(Item("302_6", "", "NOS=2", "DC=8", "DC_2=10", "DN=6.5")).MasksSubNr);
+            Assert.Equal((short?)245, Part<ptScrew_5_5_2_7>(Item("5_5.2.7", "", "DCONWS=12")).MasksSubNr);
+            Assert.Equal(36f, Part<pt307_11>(Item("", "MILL_INDEX_COUNTERSINK_SPECIAL", "DC=40", "NOF=4")).NeckDia);
+        }
+
+        [Fact]
         public void SolidEndMillSubMasksFollowNeckAndDiameter()
         {
             Assert.Equal((short?)13, Part<pt303_10>(Item("303_10", "", "DC=10", "DN=9", "CCTMS=ZYL")).MasksSubNr);

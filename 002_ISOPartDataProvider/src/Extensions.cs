@@ -40,13 +40,13 @@ namespace ISOPartDataProvider.Extensions
         }
 
         /// <summary>
-        /// Whether the item is a screw (ISO 13399 type 5_5_2_7), told by its ISO type, else by its
+        /// Whether the item is a screw (ISO 13399 type 5_5.2.7), told by its ISO type, else by its
         /// ISO class; null when neither is known.
         /// </summary>
         public static bool? IsScrew(this string isoType, string isoClass)
         {
             if (!string.IsNullOrEmpty(isoType))
-                return isoType.StartsWith("5_5_2_7", StringComparison.Ordinal);
+                return isoType.StartsWith("5_5.2.7", StringComparison.Ordinal);
             if (!string.IsNullOrEmpty(isoClass))
                 return isoClass.IndexOf("SCREW", StringComparison.OrdinalIgnoreCase) >= 0;
             return null;

@@ -41,7 +41,10 @@ namespace GalviDex.ISOPartDataProxy
             var value = GetProperty(name, throwIfMissing);
             if (string.IsNullOrEmpty(value))
                 return typeof(T) == typeof(string) ? (T)(object)value : default(T);
-            return (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
+            // An integer is read from its decimal text, as a diameter such as "6.5" is written.
+            var code = Type.GetTypeCode(typeof(T));
+            var number = code >= TypeCode.SByte && code <= TypeCode.UInt64 ? (object)double.Parse(value, CultureInfo.InvariantCulture) : value;
+            return (T)Convert.ChangeType(number, typeof(T), CultureInfo.InvariantCulture);
         }
 
         public float GetPropertyAsFloat(string name) { return GetProperty<float>(name, false); }
