@@ -75,7 +75,7 @@ namespace GalviDex.Tests
             var dp = WTDataProvider.GetInstance(Database("tools.mdb", ToolsSql));
             Assert.Contains("SELECT * FROM Nowhere", Assert.Throws<WTDataBoundException>(() => dp.FillDataTable("SELECT * FROM Nowhere")).Message);
             Assert.Contains("SELECT Nothing FROM Tools", Assert.Throws<WTDataBoundException>(() => dp.ExecuteScalar("SELECT Nothing FROM Tools")).Message);
-            Assert.Throws<NotImplementedException>(() => dp.GetSchema(WTDataProvider.DbSchemaTarget.ForeignKeys));
+            Assert.StartsWith("WTOleDbDataProvider.GetSchema does not support", Assert.Throws<NotImplementedException>(() => dp.GetSchema(WTDataProvider.DbSchemaTarget.ForeignKeys)).Message);
         }
 
         [Fact]
@@ -94,7 +94,7 @@ namespace GalviDex.Tests
         [Fact]
         public void SchemaAndMetadataDescribeTheDatabase()
         {
-            var dp = WTDataProvider.GetInstance(Database("tools.mdb", ToolsSql));
+            var dp = WTDataProvider.GetInstance(Database("tools.mdb", ToolsSql + "CREATE TABLE Holders (ID INTEGER PRIMARY KEY, Name TEXT NOT NULL, Diameter REAL, Teeth INTEGER);"));
             Assert.True(dp.TableExists("tools"));
             Assert.False(dp.TableExists("BigTools"));
             Assert.True(dp.ViewExists("BigTools"));
@@ -116,6 +116,8 @@ namespace GalviDex.Tests
             Assert.False(cmd.Parameters[0].IsNullable);
             Assert.True(cmd.Parameters[1].IsNullable);
             Assert.Throws<WTDataProviderException>(() => dp.AddCommandParameters(cmd, "Tools", new[] { "Missing" }));
+            dp.AddCommandParameters(cmd, "Holders", new[] { "Name", "Diameter", "Teeth" }, resetBeforeAdding: true);
+            Assert.Equal(new[] { DbType.String, DbType.Single, DbType.Int32 }, cmd.Parameters.Cast<DbParameter>().Select(p => p.DbType).ToArray());
         }
 
         [Fact]
@@ -143,9 +145,12 @@ namespace GalviDex.Tests
             var front = WTDataProvider.GetInstance(Database("front.mdb",
                 "CREATE TABLE MSysObjects (Name VARCHAR(255), Type INTEGER, [Database] VARCHAR(255), [Connect] VARCHAR(255));" +
                 $"INSERT INTO MSysObjects VALUES ('WTData', 6, '{access}', ''), ('Tools', 4, NULL, 'ODBC;DRIVER=SQL Server;SERVER=(local);DATABASE={sql};Trusted_Connection=Yes')," +
-                "('Gone', 6, '/nowhere/gone.mdb', '');"));
+                $"('Gone', 6, '/nowhere/gone.mdb', ''), ('Retired', 6, '{access}', '');"));
 
             Assert.True(front.TableExists("WTData", checkColumns: false));
+            Assert.True(front.TableExists("WTData"));
+            Assert.False(front.TableExists("Gone"));
+            Assert.False(front.TableExists("Retired"));
             var backend = front.GetInstanceForLink();
             Assert.IsType<WTOleDbDataProvider>(backend);
             Assert.Equal("DE", backend.Language);

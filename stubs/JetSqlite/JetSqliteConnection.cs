@@ -52,6 +52,7 @@ namespace JetSqlite
                 throw new JetSqliteException("Not a valid account name or password.", AuthenticationFailed);
             Inner.ConnectionString = "Data Source=" + FileName;
             Inner.Open();
+            Schema.AttachLinks(Inner);
             OnStateChange(new StateChangeEventArgs(ConnectionState.Closed, ConnectionState.Open));
         }
 

@@ -2,8 +2,8 @@
 // (System.Data.SqlClient), which can't be had here. Registered under those names in a program's
 // config file, it hands the work to SQLite: the database the connection string names is a SQLite
 // file. It runs the Jet SQL the program writes (SELECT TOP n, [names], LEN), answers the schema
-// collections the program reads the way Jet does, and checks a workgroup logon against the
-// System Database's MSysAccounts table.
+// collections the program reads the way Jet does, reads a linked table from the database the link
+// names, and checks a workgroup logon against the System Database's MSysAccounts table.
 using System;
 using System.Data.Common;
 using System.Linq;

@@ -2,6 +2,7 @@
 // codes.
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
@@ -26,6 +27,33 @@ namespace JetSqlite
                 foreach (DataRow row in Query(conn, "SELECT Name, Type FROM MSysObjects WHERE Type IN (4, 6)").Rows)
                     result.Rows.Add(row["Name"], Convert.ToInt32(row["Type"]) == 6 ? "LINK" : "PASS-THROUGH");
             return result;
+        }
+
+        /// <summary>
+        /// Jet reads a linked table from the database the link names (Database, else the ODBC
+        /// string's DATABASE): each such link of MSysObjects whose database is there becomes a
+        /// temporary view of the table of its name in that database.
+        /// </summary>
+        public static void AttachLinks(SqliteConnection conn)
+        {
+            if (Query(conn, "SELECT name FROM sqlite_master WHERE name = 'MSysObjects'").Rows.Count == 0)
+                return;
+            var links = Query(conn, "SELECT Name, [Database], [Connect] FROM MSysObjects WHERE Type IN (4, 6)").Rows;
+            for (var i = 0; i < links.Count; i++)
+            {
+                var database = Convert.ToString(links[i]["Database"]);
+                if (database.Length == 0)
+                    database = Regex.Match(Convert.ToString(links[i]["Connect"]), "DATABASE=([^;]*)", RegexOptions.IgnoreCase).Groups[1].Value;
+                if (!File.Exists(database))
+                    continue;
+                using (var cmd = new SqliteCommand("ATTACH DATABASE @database AS link" + i, conn))
+                {
+                    cmd.Parameters.AddWithValue("@database", database);
+                    cmd.ExecuteNonQuery();
+                }
+                using (var cmd = new SqliteCommand("CREATE TEMP VIEW [" + links[i]["Name"] + "] AS SELECT * FROM link" + i + ".[" + links[i]["Name"] + "]", conn))
+                    cmd.ExecuteNonQuery();
+            }
         }
 
         public static DataTable Columns(SqliteConnection conn, string table, string column)
@@ -92,7 +120,6 @@ namespace JetSqlite
             if (declared.Contains("CURRENCY") || declared.Contains("MONEY")) return 6;
             if (declared.Contains("GUID")) return 72;
             if (declared.Contains("DECIMAL") || declared.Contains("NUMERIC")) return 131;
-            if (declared.Contains("MEMO") || declared == "TEXT") return 203;
             return 130;
         }
 
