@@ -78,7 +78,7 @@ namespace GalviDex.Tests
         [Fact]
         public void ThreadInsertHandChoosesTheTemplateAndPitchesConvertFromThreadsPerInch()
         {
-            var left = Part<pt310_13_ith>(Item("310_13_ITH", "", "HAND=L", "TPIN=16", "TPIX=8", "WF=5", "CCTMS=ZYL"));
+            var left = Part<pt310_13_ith>(Item("310_13_ITH", "", "HAND=L", "TPIN=8", "TPIX=16", "WF=5", "CCTMS=ZYL"));
             Assert.Equal((short?)272, left.MasksSubNr);
             Assert.Equal(25.4f / 16, left.DMMin, 4);
             Assert.Equal(25.4f / 8, left.DMMax, 4);
@@ -90,6 +90,21 @@ namespace GalviDex.Tests
             Assert.Equal(2f, right.DMMax);
             Assert.Equal(5f, right.XInfluence);
             Assert.Equal("2", right.KeyWord);
+
+            var laydown = Part<pt202_7_2_AND_3>(Item("202_7.2", "", "HAND=R", "TPIN=8", "TPIX=16"));
+            Assert.Equal(25.4f / 16, laydown.DMMin, 4);
+            Assert.Equal(25.4f / 8, laydown.DMMax, 4);
+        }
+
+        [Fact]
+        public void RightHandGrooveInsertsTakeANegativeOffsetAndHoldersKeepFractionsAndNeckDiameters()
+        {
+            Assert.Equal(-1.5f, Part<pt2_F_2>(Item("2.F.2", "", "HAND=R", "PDX=1.5", "CW=4")).XInfluence);
+            Assert.Equal(-1.5f, Part<pt2_F_4>(Item("2.F.4", "", "HAND=R", "PDX=1.5", "CW=4")).XInfluence);
+            Assert.Equal(12.7f, Part<ptTurn_Holder_Internal_Boring_Bar_Threading_309_7>(Item("309_7", "", "DMIN=12.7", "CCTMS=ZYL")).DMMin);
+            var dinC = new ToolItem(new ToolClassInfo("309_5.6", ""), new Dictionary<string, string> { { "DN", "25" } },
+                new Dictionary<string, string> { { "MasksSubNr", "1004" }, { "MaskNr", "5" } });
+            Assert.Equal(25f, Part<ptTurn_Holder_External_Boring_Bar_309_56>(dinC).NeckDia);
         }
 
         [Fact]
@@ -102,6 +117,10 @@ namespace GalviDex.Tests
             Assert.Equal(50f, withDcn.CLength);
             Assert.Equal(90f, withDcn.ZInfluence);
             Assert.Equal(25f, Part<pt306_14>(Item("306_14", "", "DC=25", "DCN=20", "CCTMS=ZYL")).DMC);
+            Assert.Equal(18f, Part<pt306_5m46>(Item("306_5", "", "DC=20", "DCN=18", "DCX=24")).DMMin);
+            Assert.Equal(0f, Part<pt306_9>(Item("306_9", "", "DC=12", "DCN=10")).CLength);
+            Assert.Equal(0f, Part<ptDrill_Solid_Spot_302_10>(Item("302_10", "", "DC=10")).CLength);
+            Assert.Equal(0f, Part<pt302_9_t>(Item("302_9", "", "DC=4", "DC_2=10")).CLength);
         }
 
         [Fact]

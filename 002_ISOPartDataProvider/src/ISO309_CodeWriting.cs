@@ -311,9 +311,7 @@ namespace ISOPartDataProvider
             this.AdjZ = item.GetProperty("ADJBY") == "1";
             this.ZMin = item.GetPropertyAsFloat("ADJRG_MIN");
             this.ZMax = item.GetPropertyAsFloat("ADJRG_MAX");
-            // This value is read as a short, so a fractional DMIN loses its fraction before it is
-            // stored in the float.
-            this.DMMin = item.GetPropertyAsShort("DMIN");
+            this.DMMin = item.GetPropertyAsFloat("DMIN");
 
             // ArcInfluence
             this.ArcInfluence = item.GetPropertyAsShort("EFFECTIVE_ANGLE") > 0 ? item.GetPropertyAsShort("EFFECTIVE_ANGLE") : item.GetPropertyAsShort("KAPR") > 0 ? Convert.ToInt16(180 - item.GetPropertyAsShort("KAPR")) : (short)90;

@@ -425,9 +425,9 @@ namespace ISOPartDataProvider
             CenterCut = item.GetProperty("IsCenterCutting") == "1";
 
 
-            // The angle in the keyword uses whole-number values of PRFA and KAPR; e.g. PRFA 135
-            // and KAPR 45 give 90.
-            KeyWord = item.GetProperty("DC_2") + " / " + (item.GetPropertyAsShort("PRFA") - 90 + item.GetPropertyAsShort("KAPR")).ToString() + "°"; //3a_30
+            // The angle in the keyword uses whole-number values of the free and main angles; e.g.
+            // PRFA 135 and KAPR 45 give 90.
+            KeyWord = item.GetProperty("DC_2") + " / " + (Convert.ToInt16(CFreeArc) - 90 + Convert.ToInt16(CMainArc)).ToString() + "°"; //3a_30
         }
 
 

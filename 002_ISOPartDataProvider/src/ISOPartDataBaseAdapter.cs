@@ -50,7 +50,7 @@ namespace ISOPartDataProvider {
         public override bool IsMatchingType(IToolItem item) {
             // Catch-all for rotated converters, extenders and reducers. It excludes the SWB, FDA
             // and SZ work-side types, which have their own classes, and the SWB-to-ZYL form 21
-            // case handled by ptAdapter_Converter_Rotated_401_5_SWB_ZYL.
+            // converter handled by ptAdapter_Converter_Rotated_401_5_SWB_ZYL.
             if ((item.ClassInfo.ISOType == "401_5" || item.ClassInfo.MCType == "ADAPTER_CONVERTER_ROTATED" ||
                  item.ClassInfo.ISOType == "401_7" || item.ClassInfo.MCType == "ADAPTER_EXTENDER" ||
                  item.ClassInfo.ISOType == "401_8" || item.ClassInfo.MCType == "ADAPTER_REDUCER_PRIMARY" ||
@@ -58,7 +58,8 @@ namespace ISOPartDataProvider {
                 item.GetProperty("CCTWS") != "SWB" && item.GetProperty("CCTWS") != "FDA" &&
                 !item.GetProperty("CCTWS").StringStartsWith("SZ") &&
                 (item.GetProperty("CCTMS") != "SWB" || item.GetProperty("CCTWS") != "ZYL" ||
-                 item.GetProperty("CCFWS") != "21") &&
+                 item.GetProperty("CCFWS") != "21" ||
+                 !(item.ClassInfo.ISOType == "401_5" || item.ClassInfo.MCType == "ADAPTER_CONVERTER_ROTATED")) &&
                 item.GetProperty("dataSource") != "Tooltracer") {
                 return true;
             }

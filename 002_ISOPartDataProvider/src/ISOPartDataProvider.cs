@@ -58,12 +58,12 @@ namespace ISOPartDataProvider
             {
                 this.DMMin = item.GetPropertyAsFloat("TPN");
             }
-            else if (!string.IsNullOrEmpty(item.GetProperty<string>("TPIN", this.throwIfGetDataFails)))
+            else if (!string.IsNullOrEmpty(item.GetProperty<string>("TPIX", this.throwIfGetDataFails)))
             {
-                // TPIN is read as threads per inch, so 25.4 / TPIN turns it into a pitch in
-                // millimetres, e.g. 16 TPI gives 25.4 / 16 = 1.5875. A zero TPIN yields an
-                // infinite pitch rather than an exception, because the division is done in double.
-                this.DMMin = (float)(25.4 / (double)item.GetPropertyAsFloat("TPIN"));
+                // The most threads per inch give the smallest pitch: 25.4 / TPIX in millimetres,
+                // e.g. 16 TPI gives 25.4 / 16 = 1.5875. A zero TPIX yields an infinite pitch
+                // rather than an exception, because the division is done in double.
+                this.DMMin = (float)(25.4 / (double)item.GetPropertyAsFloat("TPIX"));
             }
             else if (!string.IsNullOrEmpty(item.GetProperty<string>("TP", this.throwIfGetDataFails)))
             {
@@ -73,15 +73,15 @@ namespace ISOPartDataProvider
             {
                 this.DMMin = (float)(25.4 / (double)item.GetPropertyAsFloat("TPI"));
             }
-            // This mirrors the DMMin chain, using the upper bounds TPX and TPIX. A single-pitch
-            // insert ends up with DMMin equal to DMMax.
+            // This mirrors the DMMin chain, using the upper bound TPX and the fewest threads per
+            // inch, TPIN. A single-pitch insert ends up with DMMin equal to DMMax.
             if (!string.IsNullOrEmpty(item.GetProperty<string>("TPX", this.throwIfGetDataFails)))
             {
                 this.DMMax = item.GetPropertyAsFloat("TPX");
             }
-            else if (!string.IsNullOrEmpty(item.GetProperty<string>("TPIX", this.throwIfGetDataFails)))
+            else if (!string.IsNullOrEmpty(item.GetProperty<string>("TPIN", this.throwIfGetDataFails)))
             {
-                this.DMMax = (float)(25.4 / (double)item.GetPropertyAsFloat("TPIX"));
+                this.DMMax = (float)(25.4 / (double)item.GetPropertyAsFloat("TPIN"));
             }
             else if (!string.IsNullOrEmpty(item.GetProperty<string>("TP", this.throwIfGetDataFails)))
             {
@@ -148,9 +148,9 @@ namespace ISOPartDataProvider
             else
             {
                 this.MasksSubNr = 121;
-                // The right hand falls back to minus half the width, e.g. CW 4 gives -2, but a
-                // positive PDX is kept positive.
-                this.XInfluence = item.GetPropertyAsFloat("PDX") > 0 ? item.GetPropertyAsFloat("PDX") : -item.GetPropertyAsFloat("CW") / 2;
+                // The right hand negates PDX and falls back to minus half the width, e.g. CW 4
+                // gives -2.
+                this.XInfluence = item.GetPropertyAsFloat("PDX") > 0 ? -item.GetPropertyAsFloat("PDX") : -item.GetPropertyAsFloat("CW") / 2;
                 this.CMainArc = item.GetPropertyAsFloat("PSIRR");
             }
 
@@ -222,9 +222,8 @@ namespace ISOPartDataProvider
             {
                 this.MasksSubNr = 122;
                 this.CRadius = item.GetPropertyAsFloat("REL") > 0 ? item.GetPropertyAsFloat("REL") : item.GetPropertyAsFloat("RE");
-                // For the right hand, PDX is negated here, while pt2_F_2 leaves a positive PDX
-                // unsigned for both hands. Both hands fall back to half of CW, signed by hand,
-                // e.g. CW 3 gives ±1.5.
+                // For the right hand, PDX is negated, as in pt2_F_2. Both hands fall back to half
+                // of CW, signed by hand, e.g. CW 3 gives ±1.5.
                 this.XInfluence = item.GetPropertyAsFloat("PDX") > 0 ? -item.GetPropertyAsFloat("PDX") : -item.GetPropertyAsFloat("CW") / 2;
                 this.CMainArc = item.GetPropertyAsFloat("KCHR") > 0 ? item.GetPropertyAsFloat("KCHR") : item.GetPropertyAsFloat("PSIRR");
             }

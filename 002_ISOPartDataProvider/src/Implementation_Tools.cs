@@ -693,11 +693,11 @@ namespace ISOPartDataProvider
       {
         this.DMMin = item.GetPropertyAsFloat("TPN");
       }
-      else if (!String.IsNullOrEmpty(item.GetProperty<String>("TPIN", throwIfGetDataFails)))
+      else if (!String.IsNullOrEmpty(item.GetProperty<String>("TPIX", throwIfGetDataFails)))
       {
-        // TPIN is in threads per inch and is turned into a pitch in millimetres, e.g. 8 TPI gives
-        // 25.4 / 8 = 3.175 mm. A zero TPIN would give infinity.
-        this.DMMin = (Single)(25.4 / item.GetPropertyAsFloat("TPIN"));
+        // The most threads per inch give the smallest pitch in millimetres, e.g. 16 TPI gives
+        // 25.4 / 16 = 1.5875 mm. A zero TPIX would give infinity.
+        this.DMMin = (Single)(25.4 / item.GetPropertyAsFloat("TPIX"));
       }
       else if (!String.IsNullOrEmpty(item.GetProperty<String>("TP", throwIfGetDataFails)))
       {
@@ -713,9 +713,9 @@ namespace ISOPartDataProvider
       {
         this.DMMax = item.GetPropertyAsFloat("TPX");
       }
-      else if (!String.IsNullOrEmpty(item.GetProperty<String>("TPIX", throwIfGetDataFails)))
+      else if (!String.IsNullOrEmpty(item.GetProperty<String>("TPIN", throwIfGetDataFails)))
       {
-        this.DMMax = (Single)(25.4 / item.GetPropertyAsFloat("TPIX"));
+        this.DMMax = (Single)(25.4 / item.GetPropertyAsFloat("TPIN"));
       }
       else if (!String.IsNullOrEmpty(item.GetProperty<String>("TP", throwIfGetDataFails)))
       {

@@ -36,9 +36,8 @@ namespace ISOPartDataProvider
             // The 0f makes DMC zero when both DC_2 and DCX are missing.
             this.DMC = new[] { item.GetPropertyAsFloat("DC_2"), item.GetPropertyAsFloat("DCX"), 0f }.FirstNonZero();
             // CLength = (DC_2 - DC) / 2 / tan(SIG/2), with degrees converted to radians and
-            // rounded to 3 places. For example, (10 - 4)/2 / tan(45°) = 3. A zero SIG makes tan 0,
-            // which yields infinity.
-            this.CLength = item.GetPropertyAsFloat("LU") > 0 ? item.GetPropertyAsFloat("LU") :
+            // rounded to 3 places. For example, (10 - 4)/2 / tan(45°) = 3. Without SIG it is 0.
+            this.CLength = item.GetPropertyAsFloat("LU") > 0 ? item.GetPropertyAsFloat("LU") : item.GetPropertyAsFloat("SIG") <= 0 ? 0 :
                 (float)Math.Round((item.GetPropertyAsFloat("DC_2") - item.GetPropertyAsFloat("DC")) / 2f / (float)Math.Tan(item.GetPropertyAsFloat("SIG") / 360f * 3.141592653589793),
                 3);
             this.NeckDia = item.GetPropertyAsFloat("DC_2");

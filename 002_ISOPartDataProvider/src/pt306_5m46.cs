@@ -55,7 +55,7 @@
             DMConflict = (float)new float[] { item.GetPropertyAsFloat("BDX"), item.GetPropertyAsFloat("DCONMS"), item.GetPropertyAsFloat("DF") }.MaxMulti();
             CLength = item.GetPropertyAsFloat("LU");
             NeckDia = item.GetPropertyAsFloat("DN");
-            DMMin = item.GetPropertyAsFloat("DC");
+            DMMin = MasksSubNr == 222 ? item.GetPropertyAsFloat("DCN") : item.GetPropertyAsFloat("DC");
             DMMax = item.GetPropertyAsFloat("DCX");
             Teeth = item.GetPropertyAsShort("ZEFF");
             // Following falls back to ZEFF when CICT is zero or missing, so it matches Teeth in

@@ -46,9 +46,8 @@ namespace ISOPartDataProvider
             // 0.5 give 11.
             this.DMC = item.GetPropertyAsFloat("DC") > 0 ? item.GetPropertyAsFloat("DC") : (item.GetPropertyAsFloat("DCX") + (2 * item.GetPropertyAsFloat("CHW")));
             // Without LU, the length is the radial step over the tangent of half SIG; DC 12, DCN
-            // 10 and SIG 90 give 1 / tan(45°) = 1. A SIG of zero makes the tangent zero and the
-            // result infinite.
-            this.CLength = item.GetPropertyAsFloat("LU") > 0 ? item.GetPropertyAsFloat("LU") : (item.GetPropertyAsFloat("DC") - item.GetPropertyAsFloat("DCN")) / 2 / (float)Math.Tan((item.GetPropertyAsFloat("SIG") / 2) / 180 * Math.PI);
+            // 10 and SIG 90 give 1 / tan(45°) = 1. Without SIG as well, the length is 0.
+            this.CLength = item.GetPropertyAsFloat("LU") > 0 ? item.GetPropertyAsFloat("LU") : item.GetPropertyAsFloat("SIG") > 0 ? (item.GetPropertyAsFloat("DC") - item.GetPropertyAsFloat("DCN")) / 2 / (float)Math.Tan((item.GetPropertyAsFloat("SIG") / 2) / 180 * Math.PI) : 0;
             this.NeckDia = item.GetPropertyAsFloat("DN");
             this.UseLength = item.GetPropertyAsFloat("LN") > 0 ? item.GetPropertyAsFloat("LN") : new float[] { item.GetPropertyAsFloat("LCF"), item.GetPropertyAsFloat("LU") }.AvgNonZero();
             // The fallback array repeats DF, which is zero or negative on this path.

@@ -26,8 +26,8 @@
             base.GetData(item);
             DMC = item.GetPropertyAsFloat("DC");
             // Without LU, the cutting length is the cone height of the point: (DC/2)/tan(SIG/2),
-            // rounded to three places. For example, DC 10 and SIG 90 give 5.
-            CLength = item.GetPropertyAsFloat("LU") > 0 ? item.GetPropertyAsFloat("LU") : (float)Math.Round(item.GetPropertyAsFloat("DC") / 2 / (float)Math.Tan(item.GetPropertyAsFloat("SIG") / 360 * Math.PI),3);
+            // rounded to three places. For example, DC 10 and SIG 90 give 5. Without SIG it is 0.
+            CLength = item.GetPropertyAsFloat("LU") > 0 ? item.GetPropertyAsFloat("LU") : item.GetPropertyAsFloat("SIG") > 0 ? (float)Math.Round(item.GetPropertyAsFloat("DC") / 2 / (float)Math.Tan(item.GetPropertyAsFloat("SIG") / 360 * Math.PI),3) : 0;
             CArc = item.GetPropertyAsFloat("SIG");
             // NeckDia falls back to DC when DN is zero or missing.
             NeckDia = item.GetPropertyAsFloat("DN") > 0 ? item.GetPropertyAsFloat("DN") : item.GetPropertyAsFloat("DC");

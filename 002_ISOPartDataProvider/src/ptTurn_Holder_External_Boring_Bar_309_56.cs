@@ -108,9 +108,8 @@ namespace ISOPartDataProvider
                 CLength = item.GetPropertyAsFloat("APMX");
                 CMainArc = 0;        // not specified
                 CArc = item.GetPropertyAsFloat("SIG");
-                // A positive DN is never used here. Only negative values pass through; otherwise
-                // the value is -2.
-                NeckDia = item.GetPropertyAsFloat("DN") < 0 ? item.GetPropertyAsFloat("DN") : -2; // not specified
+                // A positive DN is used; otherwise the value is -2.
+                NeckDia = item.GetPropertyAsFloat("DN") > 0 ? item.GetPropertyAsFloat("DN") : -2; // not specified
                 UseLength = 0;
                 DMConflict = 0;      // not specified
                 ZConflict = 0;       // not specified
