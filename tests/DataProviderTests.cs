@@ -102,6 +102,7 @@ namespace GalviDex.Tests
             Assert.Equal(new[] { "ID", "Name", "Diameter", "Drawing", "Created" }, dp.GetColumns("Tools"));
             Assert.Equal(new[] { "ID" }, dp.GetPrimaryKeys("Tools").ToArray());
             Assert.Equal("Name", dp.GetFieldProperties("Tools", "Name")["ColumnName"]);
+            dp.ExecuteNonQuery("DROP TABLE Parts");
             Assert.Contains(dp.GetSchema(WTDataProvider.DbSchemaTarget.Columns, "Tools").AsEnumerable(), r => (string)r["COLUMN_NAME"] == "Diameter");
 
             dp.CreateView("SmallTools", "SELECT * FROM Tools WHERE Diameter < 9");

@@ -311,7 +311,8 @@ namespace GalviDex.Base
                     {
                         // A provider that failed to open is dropped from the pool, so the next
                         // request for the same key builds a fresh instance.
-                        WTDataProviderPool.Remove(key);
+                        lock (WTDataProviderPool)
+                            WTDataProviderPool.Remove(key);
                         throw;
                     }
             }
@@ -648,8 +649,14 @@ namespace GalviDex.Base
                     {
                         conn = GetConnection();
                         cmd.Connection = conn;
-                        retVal = cmd.ExecuteNonQuery();
-                        ReleaseConnection(conn);
+                        try
+                        {
+                            retVal = cmd.ExecuteNonQuery();
+                        }
+                        finally
+                        {
+                            ReleaseConnection(conn);
+                        }
                     }
                     else
                     {
@@ -707,8 +714,14 @@ namespace GalviDex.Base
                     {
                         conn = GetConnection();
                         cmd.Connection = conn;
-                        res = cmd.ExecuteScalar();
-                        ReleaseConnection(conn);
+                        try
+                        {
+                            res = cmd.ExecuteScalar();
+                        }
+                        finally
+                        {
+                            ReleaseConnection(conn);
+                        }
                     }
                     else
                     {
@@ -877,8 +890,14 @@ namespace GalviDex.Base
                 if (conn == null)
                 {
                     conn = GetConnection();
-                    retval.FillDataset(conn);
-                    ReleaseConnection(conn);
+                    try
+                    {
+                        retval.FillDataset(conn);
+                    }
+                    finally
+                    {
+                        ReleaseConnection(conn);
+                    }
                 }
                 else
                     retval.FillDataset(conn);
@@ -953,12 +972,15 @@ namespace GalviDex.Base
                        log.Trace("Filling data from\n        "+ WTDebug.CallChainToString(10) + " \n    using command:\n        " + da.SelectCommand.AsString());
                        da.Fill(retval);
                     }
-                    if (isUncatchable)
-                        ReleaseConnection(conn);
                 }
                 catch (SystemException e)
                 {
                     throw new WTDataBoundException("Filling DataTable: an error has occured, root cause:\n\t" + e.Message + "\nQuery used:\n\n" + selectCmd.CommandText, e);
+                }
+                finally
+                {
+                    if (isUncatchable)
+                        ReleaseConnection(conn);
                 }
                 return retval;
             }
@@ -1130,8 +1152,10 @@ namespace GalviDex.Base
         #region Meta methods
         public List<string> GetColumns(string tableName, Func<DataColumn, bool> columnCriteria = null)
         {
-            // Cached per table name for the life of this instance, so later schema changes to that
-            // table are not seen.
+            // A filtered list is read each time; the full list is cached per table name for the
+            // life of this instance, so later schema changes to that table are not seen.
+            if (columnCriteria != null)
+                return GetColumnsByType(tableName, columnCriteria);
             if (!ColumnsOfTables.ContainsKey(tableName))
                 ColumnsOfTables.Add(tableName, GetColumnsByType(tableName, columnCriteria));
             return ColumnsOfTables[tableName];
@@ -1154,10 +1178,11 @@ namespace GalviDex.Base
         {
             var noConnGiven = conn != null;
             var cmdGetSchema = GetCommand("SELECT * FROM " + tableName + " WHERE 1=0", conn ?? GetConnection());
-            var dbReader = cmdGetSchema.ExecuteReader(CommandBehavior.KeyInfo);
+            DbDataReader dbReader = null;
             DataTable dtSchema = null;
             try
             {
+                dbReader = cmdGetSchema.ExecuteReader(CommandBehavior.KeyInfo);
                 dtSchema = dbReader.GetSchemaTable();
             }
             finally
@@ -1212,10 +1237,16 @@ namespace GalviDex.Base
                 if (conn == null)
                 {
                     conn = GetConnection();
-                    retVal = system_check_restrictions == null ?
-                        conn.GetSchema(mapped_schema_target) :
-                        conn.GetSchema(mapped_schema_target, system_check_restrictions);
-                    ReleaseConnection(conn);
+                    try
+                    {
+                        retVal = system_check_restrictions == null ?
+                            conn.GetSchema(mapped_schema_target) :
+                            conn.GetSchema(mapped_schema_target, system_check_restrictions);
+                    }
+                    finally
+                    {
+                        ReleaseConnection(conn);
+                    }
                 }
                 else
                     retVal = system_check_restrictions == null ?
@@ -1306,8 +1337,15 @@ namespace GalviDex.Base
             if (conn == null)
             {
                 conn = GetConnection();
-                DataRow dr = GetFieldProperties(cmd, conn);
-                ReleaseConnection(conn);
+                DataRow dr;
+                try
+                {
+                    dr = GetFieldProperties(cmd, conn);
+                }
+                finally
+                {
+                    ReleaseConnection(conn);
+                }
                 return dr;
             }
             return GetFieldProperties(cmd, conn);
@@ -1317,7 +1355,8 @@ namespace GalviDex.Base
         {
             cmd.Connection = conn;
             // The command selects a single field, so the first schema row describes that field.
-            return cmd.ExecuteReader(CommandBehavior.KeyInfo).GetSchemaTable().Rows[0];
+            using (var reader = cmd.ExecuteReader(CommandBehavior.KeyInfo))
+                return reader.GetSchemaTable().Rows[0];
         }
 
         public void CreateView(string viewName, string selectQuery)

@@ -99,6 +99,7 @@ namespace GalviDex.WTP.WT_URI_Handler {
 							Thread.Sleep(DELAY_BETWEEN_RETRIES);
 						}
 					} while (!DLSuccess && !timeoutReached);
+					timer.Dispose();
 
 					if (!DLSuccess)
 					{

@@ -17,7 +17,7 @@ namespace GalviDex.WTP.WT_URI_Handler.Providers {
         public override Boolean IsResponseValid(WebHeaderCollection responseHeaders) {
             return base.IsResponseValid(responseHeaders)
                 && Convert.ToInt32(this.ResponseHeaders["Content-Length"]) > 0
-                && this.ResponseHeaders["Content-Type"].Equals("application/zip", StringComparison.Ordinal);
+                && "application/zip".Equals(this.ResponseHeaders["Content-Type"], StringComparison.Ordinal);
         }
 
         public override String GetFileName() {
