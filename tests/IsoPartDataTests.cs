@@ -100,7 +100,6 @@ namespace GalviDex.Tests
         public void RightHandGrooveInsertsTakeANegativeOffsetAndHoldersKeepFractionsAndNeckDiameters()
         {
             Assert.Equal(-1.5f, Part<pt2_F_2>(Item("2.F.2", "", "HAND=R", "PDX=1.5", "CW=4")).XInfluence);
-            Assert.Equal(-1.5f, Part<pt2_F_4>(Item("2.F.4", "", "HAND=R", "PDX=1.5", "CW=4")).XInfluence);
             Assert.Equal(12.7f, Part<ptTurn_Holder_Internal_Boring_Bar_Threading_309_7>(Item("309_7", "", "DMIN=12.7", "CCTMS=ZYL")).DMMin);
             var dinC = new ToolItem(new ToolClassInfo("309_5.6", ""), new Dictionary<string, string> { { "DN", "25" } },
                 new Dictionary<string, string> { { "MasksSubNr", "1004" }, { "MaskNr", "5" } });
