@@ -6,7 +6,7 @@ internal sealed class BitReader
     private int bitOffset;
     private int byteIndex;
     public BitReader(System.Collections.Generic.IReadOnlyList<byte> source) {
-        bytes = source ?? throw new ArgumentNullException(ResourceStringLookup.iux(-393601266));
+        bytes = source ?? throw new ArgumentNullException(ResourceStringLookup.GetString(-393601266));
     }
     /// <summary>
     /// Bits are taken most significant first, continuing from the current byte and bit offset.
@@ -23,7 +23,7 @@ internal sealed class BitReader
                 byteIndex++;
             }
             if (byteIndex >= bytes.Count) {
-               throw new InvalidOperationException(string.Format(ResourceStringLookup.iux(-393601263), i));
+               throw new InvalidOperationException(string.Format(ResourceStringLookup.GetString(-393601263), i));
             }
             value <<= 8;
             value |= bytes[byteIndex];

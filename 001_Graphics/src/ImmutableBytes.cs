@@ -8,7 +8,7 @@ internal sealed class ImmutableBytes : ByteSourceBase
     {
         if (source == null)
         {
-            throw new ArgumentNullException(ResourceStringLookup.iux(-393582555));
+            throw new ArgumentNullException(ResourceStringLookup.GetString(-393582555));
         }
         this.bytes = (byte[])source.Clone();
     }
@@ -17,17 +17,17 @@ internal sealed class ImmutableBytes : ByteSourceBase
     {
         if (source == null)
         {
-            throw new ArgumentNullException(ResourceStringLookup.iux(-393582552));
+            throw new ArgumentNullException(ResourceStringLookup.GetString(-393582552));
         }
         if (offset < 0 || offset > source.Length)
         {
-            throw new ArgumentOutOfRangeException(ResourceStringLookup.iux(-393582541));
+            throw new ArgumentOutOfRangeException(ResourceStringLookup.GetString(-393582541));
         }
         // Example: with Length 10, offset 4 and count 6 pass, but count 7 fails. offset equal to
         // Length with count 0 gives an empty copy.
         if (count < 0 || offset + count > source.Length)
         {
-            throw new ArgumentOutOfRangeException(ResourceStringLookup.iux(-393582586));
+            throw new ArgumentOutOfRangeException(ResourceStringLookup.GetString(-393582586));
         }
         this.bytes = new byte[count];
         Array.Copy(source, offset, bytes, 0, count);

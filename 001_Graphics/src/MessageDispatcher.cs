@@ -32,7 +32,7 @@ internal sealed class MessageDispatcher : MessageHandlerBase
         // A missing trace value means no tracing, and any value other than Off turns it on.
         if (trace != null && !trace.Matches(ContextKey.Off))
         {
-            var text = ResourceStringLookup.Get(-393513440) + message?.ToString();
+            var text = ResourceStringLookup.GetString(-393513440) + message?.ToString();
             _log?.Write(text);
         }
 
@@ -44,6 +44,6 @@ internal sealed class MessageDispatcher : MessageHandlerBase
         }
 
         // A type with no entry in the table ends here rather than being ignored.
-        throw new NotImplementedException(string.Format(ResourceStringLookup.Get(-393513443), messageType));
+        throw new NotImplementedException(string.Format(ResourceStringLookup.GetString(-393513443), messageType));
     }
 }

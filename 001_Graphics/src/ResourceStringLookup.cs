@@ -10,14 +10,4 @@ internal static class ResourceStringLookup
     {
         return key.ToString(CultureInfo.InvariantCulture);
     }
-
-    public static string iux(int key)
-    {
-        return GetString(key);
-    }
-
-    public static string Get(int key)
-    {
-        return GetString(key);
-    }
 }
