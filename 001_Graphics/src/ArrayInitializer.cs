@@ -13,7 +13,7 @@ internal static class ArrayInitializer
 
     public static void InitializeFromField(Array array, RuntimeFieldHandle fieldHandle)
     {
-        if (DebugFlags.enj())
+        if (DebugFlags.IsDebuggerAttached())
         {
             FieldInfo fieldFromHandle = FieldInfo.GetFieldFromHandle(fieldHandle);
             int metadataToken = fieldFromHandle.MetadataToken;
