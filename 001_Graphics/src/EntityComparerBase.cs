@@ -11,13 +11,13 @@ internal abstract class EntityComparerBase : IComparer<Entity>
 {
     protected readonly Point3D viewPoint;
     /// <summary>The layers an entity's colour is resolved through.</summary>
-    protected readonly LayerKeyedCollection hgp;
+    protected readonly LayerKeyedCollection layers;
     protected readonly MaterialKeyedCollection materials;
 
     protected EntityComparerBase(Point3D viewPoint, LayerKeyedCollection layers, MaterialKeyedCollection materials)
     {
         this.viewPoint = viewPoint;
-        this.hgp = layers;
+        this.layers = layers;
         this.materials = materials;
     }
 
@@ -27,7 +27,7 @@ internal abstract class EntityComparerBase : IComparer<Entity>
     /// Opaque entities come before translucent ones, the more opaque first, so that those behind
     /// show through.
     /// </summary>
-    protected int hgr(Entity x, Entity y, Color colorX, Color colorY)
+    protected int CompareByOpacity(Entity x, Entity y, Color colorX, Color colorY)
     {
         return colorY.A.CompareTo(colorX.A);
     }

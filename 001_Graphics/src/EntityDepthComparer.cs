@@ -10,8 +10,8 @@ internal sealed class EntityDepthComparer : EntityComparerBase
 
     public override int Compare(devDept.Eyeshot.Entities.Entity x, devDept.Eyeshot.Entities.Entity y)
     {
-        System.Drawing.Color colorX = x.GetColor(null, hgp, null);
-        System.Drawing.Color colorY = y.GetColor(null, hgp, null);
-        return hgr(x, y, colorX, colorY);
+        System.Drawing.Color colorX = x.GetColor(null, layers, null);
+        System.Drawing.Color colorY = y.GetColor(null, layers, null);
+        return CompareByOpacity(x, y, colorX, colorY);
     }
 }
