@@ -14,10 +14,10 @@ internal struct BoolFlag : IEquatable<BoolFlag>
 
 	#region Constructors
 
-	public BoolFlag(bool a)
+	public BoolFlag(bool flag)
 	{
 		// Stores only 0 or 1, so comparing and hashing the raw int match ordinary bool equality.
-		value = a ? 1 : 0;
+		value = flag ? 1 : 0;
 	}
 
 	#endregion
@@ -25,16 +25,16 @@ internal struct BoolFlag : IEquatable<BoolFlag>
 
 	#region Methods
 
-	public bool Equals(BoolFlag a)
+	public bool Equals(BoolFlag other)
 	{
-		return value == a.value;
+		return value == other.value;
 	}
 
-	public override bool Equals(object a)
+	public override bool Equals(object obj)
 	{
 		// A boxed BoolFlag never equals a boxed bool; the type check fails.
-		if (a == null) return false;
-		return ((a is BoolFlag) && Equals((BoolFlag)a));
+		if (obj == null) return false;
+		return ((obj is BoolFlag) && Equals((BoolFlag)obj));
 	}
 
 	public override int GetHashCode()
@@ -57,15 +57,15 @@ internal struct BoolFlag : IEquatable<BoolFlag>
 		return !a.Equals(b);
 	}
 
-	public static implicit operator bool(BoolFlag a)
+	public static implicit operator bool(BoolFlag flag)
 	{
 		// Any nonzero int reads as true, not just 1.
-		return a.value != 0;
+		return flag.value != 0;
 	}
 
-	public static implicit operator BoolFlag(bool a)
+	public static implicit operator BoolFlag(bool flag)
 	{
-		return new BoolFlag(a);
+		return new BoolFlag(flag);
 	}
 
 

@@ -3,10 +3,10 @@ using System.Diagnostics;
 
 internal struct IntPoint : IEquatable<IntPoint>
 {
-	public IntPoint(int a, int b)
+	public IntPoint(int x, int y)
 	{
-		this.X = a;
-		this.Y = b;
+		this.X = x;
+		this.Y = y;
 	}
 
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -21,23 +21,23 @@ internal struct IntPoint : IEquatable<IntPoint>
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	public static readonly IntPoint Empty = Zero;
 
-	public bool Equals(IntPoint a)
+	public bool Equals(IntPoint other)
 	{
-		return a.X == this.X && a.Y == this.Y;
+		return other.X == this.X && other.Y == this.Y;
 	}
 
-	public override bool Equals(object a)
+	public override bool Equals(object obj)
 	{
-		if (a == null)
+		if (obj == null)
 		{
 			return false;
 		}
 		// Only a boxed IntPoint can match; other types return false before the cast.
-		if (a.GetType() != typeof(IntPoint))
+		if (obj.GetType() != typeof(IntPoint))
 		{
 			return false;
 		}
-		return this.Equals((IntPoint)a);
+		return this.Equals((IntPoint)obj);
 	}
 
 	public override int GetHashCode()
