@@ -30,12 +30,9 @@ namespace ISOPartDataProvider
         public override void GetDefaults()
         {
             base.GetDefaults();
-            {
-                var withBlock = this;
-                withBlock.MaskNr = (int)5;
-                withBlock.MasksSubNr = Convert.ToInt16(TurnHolderTypeSubType.CIBNDIN); // DIN
-                withBlock.NameGiving = true;
-            }
+            MaskNr = 5;
+            MasksSubNr = Convert.ToInt16(TurnHolderTypeSubType.CIBNDIN); // DIN
+            NameGiving = true;
         }
 
         public override void GetData(IToolItem item)

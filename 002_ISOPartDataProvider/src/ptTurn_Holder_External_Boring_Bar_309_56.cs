@@ -29,12 +29,9 @@ namespace ISOPartDataProvider
         {
             base.GetDefaults();
 
-            {
-                var withBlock = this;
-                withBlock.MaskNr = (int)15;
-                withBlock.MasksSubNr = Convert.ToInt16(TurnHolderTypeSubType.ESICR);
-                withBlock.NameGiving = true;
-            }
+            MaskNr = 15;
+            MasksSubNr = Convert.ToInt16(TurnHolderTypeSubType.ESICR);
+            NameGiving = true;
         }
 
         public override void GetData(IToolItem item)

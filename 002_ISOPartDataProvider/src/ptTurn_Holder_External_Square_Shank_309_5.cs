@@ -21,11 +21,8 @@ namespace ISOPartDataProvider
         {
             base.GetDefaults();
 
-            {
-                var withBlock = this;
-                withBlock.MasksSubNr = Convert.ToInt16(TurnHolderTypeSubType.ES_INTNRCL);
-                withBlock.NameGiving = true;
-            }
+            MasksSubNr = Convert.ToInt16(TurnHolderTypeSubType.ES_INTNRCL);
+            NameGiving = true;
         }
 
         public override void GetData(IToolItem item)

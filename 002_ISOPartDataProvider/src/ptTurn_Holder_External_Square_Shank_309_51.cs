@@ -30,13 +30,10 @@ namespace ISOPartDataProvider
         {
             base.GetDefaults();
 
-            {
-                var withBlock = this;
-                // Default sub-type is the DIN E variant. It stays in force unless the record
-                // carries a positive MasksSubNr attribute.
-                withBlock.MasksSubNr = Convert.ToInt16(TurnHolderTypeSubType.ES_INTZKDCE);
-                withBlock.NameGiving = true;
-            }
+            // Default sub-type is the DIN E variant. It stays in force unless the record
+            // carries a positive MasksSubNr attribute.
+            MasksSubNr = Convert.ToInt16(TurnHolderTypeSubType.ES_INTZKDCE);
+            NameGiving = true;
         }
 
         public override void GetData(IToolItem item)
