@@ -44,14 +44,14 @@ namespace ISOPartDataProvider
                 MasksSubNr = Convert.ToInt16(TurnHolderTypeSubType.ESICRL);
 
             // New ISO 9(or 8) file --> attribute handling
-            short tBA;
-            tBA = Convert.ToInt16(item.GetAttributeValue("MasksSubNr"));
-            if (tBA > (short)0)
+            short localMasksSubNr;
+            localMasksSubNr = Convert.ToInt16(item.GetAttributeValue("MasksSubNr"));
+            if (localMasksSubNr > 0)
             {
                 // MaskNr is only read together with a positive sub-type. An absent or zero MaskNr
                 // attribute would set MaskNr to 0.
-                MaskNr = (short)Convert.ToInt16(item.GetAttributeValue("MaskNr"));
-                MasksSubNr = tBA;
+                MaskNr = Convert.ToInt16(item.GetAttributeValue("MaskNr"));
+                MasksSubNr = localMasksSubNr;
             }
 
             CLength = item.GetPropertyAsFloat("L");

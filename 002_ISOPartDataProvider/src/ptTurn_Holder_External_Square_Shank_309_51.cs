@@ -38,15 +38,15 @@ namespace ISOPartDataProvider
 
         public override void GetData(IToolItem item)
         {
-            short tBA;
+            short localMasksSubNr;
             base.GetData(item);
 
             // New ISO 9(or 8) file --> attribute handling
-            tBA = Convert.ToInt16(item.GetAttributeValue("MasksSubNr"));
+            localMasksSubNr = Convert.ToInt16(item.GetAttributeValue("MasksSubNr"));
             // Zero or a negative value keeps the default from GetDefaults. This branch only
             // overrides the default when the attribute holds a real sub-type.
-            if (tBA > (short)0)
-                MasksSubNr = tBA;
+            if (localMasksSubNr > 0)
+                MasksSubNr = localMasksSubNr;
 
             CLength = item.GetPropertyAsFloat("L");
             // LF is preferred when positive; otherwise OAL is used. Zero and negative both count
