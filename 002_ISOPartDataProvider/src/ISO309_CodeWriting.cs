@@ -278,7 +278,7 @@ namespace ISOPartDataProvider
             base.GetDefaults();
 
             // 150 #Internal threading 
-            this.MasksSubNr = (short)(150/*Internal threading*/);
+            this.MasksSubNr = 150/*Internal threading*/;
             this.NameGiving = true;
         }
         /// <summary>
@@ -400,7 +400,7 @@ namespace ISOPartDataProvider
         {
             base.GetDefaults();
 
-            this.MasksSubNr = (short)(131/*Right hand external grooving system tool*/);
+            this.MasksSubNr = 131/*Right hand external grooving system tool*/;
             this.NameGiving = true;
         }
         /// <summary>
@@ -798,7 +798,7 @@ namespace ISOPartDataProvider
         {
             base.GetDefaults();
 
-            this.MasksSubNr = (short)(149/*ptTurning_QuickConvert149*/);
+            this.MasksSubNr = 149/*ptTurning_QuickConvert149*/;
             this.NameGiving = true;
         }
         /// <summary>
@@ -866,7 +866,7 @@ namespace ISOPartDataProvider
             base.GetDefaults();
             // No hand-dependent template is chosen in GetData, so this default stays for both
             // hands.
-            this.MasksSubNr = (short)(144/*ptTurning_QuickConvert144*/);
+            this.MasksSubNr = 144/*ptTurning_QuickConvert144*/;
         }
         /// <summary>
         /// Collect parameters to generate CODE string
@@ -914,7 +914,7 @@ namespace ISOPartDataProvider
         {
             base.GetDefaults();
 
-            this.MasksSubNr = (short)(145/*ptTurning_QuickConvert145*/);
+            this.MasksSubNr = 145/*ptTurning_QuickConvert145*/;
         }
         /// <summary>
         /// Collect parameters to generate CODE string

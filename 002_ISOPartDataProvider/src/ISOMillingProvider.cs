@@ -64,7 +64,7 @@ namespace ISOPartDataProvider
             // step used only while the value is still 0.
             if (DMConflict == 0)
             {
-                DMConflict = (float)Math.Max(item.GetPropertyAsFloat("DCON"), item.GetPropertyAsFloat("DCONMS"));
+                DMConflict = Math.Max(item.GetPropertyAsFloat("DCON"), item.GetPropertyAsFloat("DCONMS"));
             }
 
             if (DMConflict == 0)
@@ -101,7 +101,7 @@ namespace ISOPartDataProvider
 
             // This must come after the general assignments above, because it overwrites NeckDia,
             // UseLength, DMConflict and ZConflict for the sub mask chosen at the start.
-            if ((int?)MasksSubNr == (int)GalviDex.ISOPartDataProxy.Masks.MillingToolDIN8272505_2501_1)
+            if (MasksSubNr == (int)GalviDex.ISOPartDataProxy.Masks.MillingToolDIN8272505_2501_1)
             {
                 NeckDia = 0;
                 UseLength = 0;
@@ -314,7 +314,7 @@ namespace ISOPartDataProvider
 
             // The main angle is only taken for sub masks 19 and 19_2; with 19_1 CMainArc keeps its
             // default.
-            if ((int?)MasksSubNr == (int)GalviDex.ISOPartDataProxy.Masks.MillingToolDIN8272503_19 || (int?)MasksSubNr == (int)GalviDex.ISOPartDataProxy.Masks.MillingToolDIN8272503_19_2)
+            if (MasksSubNr == (int)GalviDex.ISOPartDataProxy.Masks.MillingToolDIN8272503_19 || MasksSubNr == (int)GalviDex.ISOPartDataProxy.Masks.MillingToolDIN8272503_19_2)
             {
                 CMainArc = item.GetPropertyAsFloat("KAPR");
             }
@@ -337,14 +337,14 @@ namespace ISOPartDataProvider
                 ZInfluence = item.GetPropertyAsFloat("LPR"); //3a_21
             }
 
-            if ((int?)MasksSubNr == (int)GalviDex.ISOPartDataProxy.Masks.MillingToolDIN8272503_19_1)
+            if (MasksSubNr == (int)GalviDex.ISOPartDataProxy.Masks.MillingToolDIN8272503_19_1)
             {
                 // A positive KCH is stored negated, otherwise the free angle is the complement of
                 // KAPR; e.g. KAPR 60 gives 30.
                 CFreeArc = item.GetPropertyAsFloat("KCH") > 0 ? -item.GetPropertyAsFloat("KCH") : 90 - item.GetPropertyAsFloat("KAPR");
             }
 
-            if ((int?)MasksSubNr == (int)GalviDex.ISOPartDataProxy.Masks.MillingToolDIN8272503_19 || (int?)MasksSubNr == (int)GalviDex.ISOPartDataProxy.Masks.MillingToolDIN8272503_19_2)
+            if (MasksSubNr == (int)GalviDex.ISOPartDataProxy.Masks.MillingToolDIN8272503_19 || MasksSubNr == (int)GalviDex.ISOPartDataProxy.Masks.MillingToolDIN8272503_19_2)
             {
                 DMNose = item.GetPropertyAsFloat("DC_2") > 0 ? item.GetPropertyAsFloat("DC_2") : item.GetPropertyAsFloat("DC_1"); //3a_23
                 CWidth = item.GetPropertyAsFloat("DCN"); //3a_43
@@ -610,7 +610,7 @@ namespace ISOPartDataProvider
             // CWidth is DC minus twice the chamfer's radial drop, PLGL * tan(PLGANG), rounded to 3
             // places; e.g. DC 10, PLGL 0.5, PLGANG 45 gives 10 - 2 * 0.5 * 1 = 9.
             CWidth = (float)Math.Round(Convert.ToSingle(item.GetPropertyAsFloat("DC") - 2 * item.GetPropertyAsFloat("PLGL") * Math.Tan(item.GetPropertyAsFloat("PLGANG") * Math.PI / 180)), 3);
-            DMConflict = (float)Math.Max(item.GetPropertyAsFloat("DCON"), item.GetPropertyAsFloat("DCONMS"));
+            DMConflict = Math.Max(item.GetPropertyAsFloat("DCON"), item.GetPropertyAsFloat("DCONMS"));
             // With no shank length LS the conflict Z stays 0 unless LBX is given below; a positive
             // LBX always takes precedence.
             ZConflict = item.GetPropertyAsFloat("LS") > 0 ? item.GetPropertyAsFloat("OAL") - item.GetPropertyAsFloat("LS") : 0;
@@ -707,7 +707,7 @@ namespace ISOPartDataProvider
 
             NeckDia = item.GetPropertyAsFloat("DN"); //3a_15
             UseLength = item.GetPropertyAsFloat("LU"); //3a_16
-            DMConflict = item.GetPropertyAsFloat("DF") > 0 ? item.GetPropertyAsFloat("DF") : (float)Math.Max(item.GetPropertyAsFloat("DCON"), item.GetPropertyAsFloat("DCONMS"));
+            DMConflict = item.GetPropertyAsFloat("DF") > 0 ? item.GetPropertyAsFloat("DF") : Math.Max(item.GetPropertyAsFloat("DCON"), item.GetPropertyAsFloat("DCONMS"));
             // With no shank length LS the conflict Z stays 0 unless LBX is given below; a positive
             // LBX always takes precedence.
             ZConflict = item.GetPropertyAsFloat("LS") > 0 ? item.GetPropertyAsFloat("OAL") - item.GetPropertyAsFloat("LS") : 0;

@@ -63,7 +63,7 @@ namespace ISOPartDataProvider
                 // The most threads per inch give the smallest pitch: 25.4 / TPIX in millimetres,
                 // e.g. 16 TPI gives 25.4 / 16 = 1.5875. A zero TPIX yields an infinite pitch
                 // rather than an exception, because the division is done in double.
-                this.DMMin = (float)(25.4 / (double)item.GetPropertyAsFloat("TPIX"));
+                this.DMMin = (float)(25.4 / item.GetPropertyAsFloat("TPIX"));
             }
             else if (!string.IsNullOrEmpty(item.GetProperty<string>("TP", this.throwIfGetDataFails)))
             {
@@ -71,7 +71,7 @@ namespace ISOPartDataProvider
             }
             else if (!string.IsNullOrEmpty(item.GetProperty<string>("TPI", this.throwIfGetDataFails)))
             {
-                this.DMMin = (float)(25.4 / (double)item.GetPropertyAsFloat("TPI"));
+                this.DMMin = (float)(25.4 / item.GetPropertyAsFloat("TPI"));
             }
             // This mirrors the DMMin chain, using the upper bound TPX and the fewest threads per
             // inch, TPIN. A single-pitch insert ends up with DMMin equal to DMMax.
@@ -81,7 +81,7 @@ namespace ISOPartDataProvider
             }
             else if (!string.IsNullOrEmpty(item.GetProperty<string>("TPIN", this.throwIfGetDataFails)))
             {
-                this.DMMax = (float)(25.4 / (double)item.GetPropertyAsFloat("TPIN"));
+                this.DMMax = (float)(25.4 / item.GetPropertyAsFloat("TPIN"));
             }
             else if (!string.IsNullOrEmpty(item.GetProperty<string>("TP", this.throwIfGetDataFails)))
             {
@@ -89,18 +89,18 @@ namespace ISOPartDataProvider
             }
             else if (!string.IsNullOrEmpty(item.GetProperty<string>("TPI", this.throwIfGetDataFails)))
             {
-                this.DMMax = (float)(25.4 / (double)item.GetPropertyAsFloat("TPI"));
+                this.DMMax = (float)(25.4 / item.GetPropertyAsFloat("TPI"));
             }
             if (item.GetPropertyAsFloat("WF") > 0)
             {
                 // The sign of XInfluence follows the template chosen from HAND: 244 (right) keeps
                 // the value positive and anything else negates it. HAND must therefore be handled
                 // before this line.
-                this.XInfluence = (int?)this.MasksSubNr == (int?)244 ? item.GetPropertyAsFloat("WF") : -item.GetPropertyAsFloat("WF");
+                this.XInfluence = this.MasksSubNr == 244 ? item.GetPropertyAsFloat("WF") : -item.GetPropertyAsFloat("WF");
             }
             else
             {
-                this.XInfluence = (int?)this.MasksSubNr == (int?)244 ? item.GetPropertyAsFloat("PDX") : -item.GetPropertyAsFloat("PDX");
+                this.XInfluence = this.MasksSubNr == 244 ? item.GetPropertyAsFloat("PDX") : -item.GetPropertyAsFloat("PDX");
             }
             this.ZInfluence = item.GetPropertyAsFloat("LTA");
             this.NameGiving = true;
@@ -307,7 +307,7 @@ namespace ISOPartDataProvider
                 {
                     this.CRadius = item.GetPropertyAsFloat("RE");
                 }
-                this.XInfluence = (int?)this.MasksSubNr == (int?)274 ? -item.GetPropertyAsFloat("PDX") : item.GetPropertyAsFloat("PDX");
+                this.XInfluence = this.MasksSubNr == 274 ? -item.GetPropertyAsFloat("PDX") : item.GetPropertyAsFloat("PDX");
             }
             if (MCSKJInsertBase.GetInsertHand(item.GetProperty<string>("IH", this.throwIfGetDataFails), item.GetProperty<string>("HAND", this.throwIfGetDataFails)) == "R")
             {
@@ -331,7 +331,7 @@ namespace ISOPartDataProvider
                 }
                 // For the right hand the sign is the opposite of the left hand: the internal
                 // template 275 keeps +PDX, while the external template 126 uses -PDX.
-                this.XInfluence = (int?)this.MasksSubNr == (int?)275 ? item.GetPropertyAsFloat("PDX") : -item.GetPropertyAsFloat("PDX");
+                this.XInfluence = this.MasksSubNr == 275 ? item.GetPropertyAsFloat("PDX") : -item.GetPropertyAsFloat("PDX");
             }
             if (MCSKJInsertBase.GetInsertHand(item.GetProperty<string>("IH", this.throwIfGetDataFails), item.GetProperty<string>("HAND", this.throwIfGetDataFails)) == "N")
             {

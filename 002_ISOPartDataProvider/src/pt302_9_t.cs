@@ -38,7 +38,7 @@ namespace ISOPartDataProvider
             // CLength = (DC_2 - DC) / 2 / tan(SIG/2), with degrees converted to radians and
             // rounded to 3 places. For example, (10 - 4)/2 / tan(45°) = 3. Without SIG it is 0.
             this.CLength = item.GetPropertyAsFloat("LU") > 0 ? item.GetPropertyAsFloat("LU") : item.GetPropertyAsFloat("SIG") <= 0 ? 0 :
-                (float)Math.Round((item.GetPropertyAsFloat("DC_2") - item.GetPropertyAsFloat("DC")) / 2f / (float)Math.Tan(item.GetPropertyAsFloat("SIG") / 360f * 3.141592653589793),
+                (float)Math.Round((item.GetPropertyAsFloat("DC_2") - item.GetPropertyAsFloat("DC")) / 2f / (float)Math.Tan(item.GetPropertyAsFloat("SIG") / 360f * Math.PI),
                 3);
             this.NeckDia = item.GetPropertyAsFloat("DC_2");
             if (item.GetPropertyAsFloat("DF") > 0)

@@ -48,7 +48,7 @@ namespace ISOPartDataProvider
             this.NeckDia = item.GetPropertyAsFloat("DN");
             this.UseLength = item.GetPropertyAsFloat("LN");
             // A positive BD wins; otherwise the largest of BDX, DCONMS and DF is used.
-            this.DMConflict = item.GetPropertyAsFloat("BD") > 0 ? item.GetPropertyAsFloat("BD") : (float)new float[] { item.GetPropertyAsFloat("BDX"), item.GetPropertyAsFloat("DCONMS"), item.GetPropertyAsFloat("DF") }.MaxMulti();
+            this.DMConflict = item.GetPropertyAsFloat("BD") > 0 ? item.GetPropertyAsFloat("BD") : new float[] { item.GetPropertyAsFloat("BDX"), item.GetPropertyAsFloat("DCONMS"), item.GetPropertyAsFloat("DF") }.MaxMulti();
             this.ZConflict = item.GetPropertyAsFloat("LBX");
             this.Length = item.GetPropertyAsFloat("OAL");
             this.ZInfluence = item.GetPropertyAsFloat("LPR");

@@ -41,7 +41,7 @@ namespace ISOPartDataProvider
             this.UseLength = new float[] { item.GetPropertyAsFloat("LCF"), item.GetPropertyAsFloat("LU") }.AvgNonZero();
             this.CLength = item.GetPropertyAsFloat("PL");
             this.Teeth = item.GetPropertyAsShort("ZEFF");
-            this.DMConflict = (float)new float[] { item.GetPropertyAsFloat("BDX"), item.GetPropertyAsFloat("DCONMS"), item.GetPropertyAsFloat("DF") }.MaxMulti();
+            this.DMConflict = new float[] { item.GetPropertyAsFloat("BDX"), item.GetPropertyAsFloat("DCONMS"), item.GetPropertyAsFloat("DF") }.MaxMulti();
             // The same four-step projection chain as 306_14 is used, but without blade trimming;
             // OAL equal to LPR means LS must come off OAL.
             if (item.GetPropertyAsFloat("OAL") != 0 && item.GetPropertyAsFloat("OAL") == item.GetPropertyAsFloat("LPR"))

@@ -52,7 +52,7 @@ namespace ISOPartDataProvider
             }
             this.NeckDia = item.GetPropertyAsFloat("DN");
             // No single diameter is preferred here; the largest of BDX, DCONMS and DF is used.
-            this.DMConflict = (float)new float[] { item.GetPropertyAsFloat("BDX"), item.GetPropertyAsFloat("DCONMS"), item.GetPropertyAsFloat("DF") }.MaxMulti();
+            this.DMConflict = new float[] { item.GetPropertyAsFloat("BDX"), item.GetPropertyAsFloat("DCONMS"), item.GetPropertyAsFloat("DF") }.MaxMulti();
             // LBX wins when positive; otherwise the mean of the non-zero LCF and LU values is
             // trimmed.
             this.ZConflict = item.GetPropertyAsFloat("LBX") > 0 ? (float)IToolItemExtensions.RemoveBladeLength(item.GetPropertyAsFloat("LBX"), item.GetPropertyAsFloat("LPR"), item.GetPropertyAsFloat("LATTH")) : (float)IToolItemExtensions.RemoveBladeLength(new float[] { item.GetPropertyAsFloat("LCF"), item.GetPropertyAsFloat("LU") }.AvgNonZero(), item.GetPropertyAsFloat("LPR"), item.GetPropertyAsFloat("LATTH"));

@@ -65,7 +65,7 @@ namespace ISOPartDataProvider
             this.CArc = item.GetPropertyAsFloat("SIG") > 0 ? item.GetPropertyAsFloat("SIG") : 180;
             this.NeckDia = item.GetPropertyAsFloat("DN");
             this.UseLength = item.GetPropertyAsFloat("LN");
-            this.DMConflict = item.GetPropertyAsFloat("DF") > 0 ? item.GetPropertyAsFloat("DF") : (float)new float[] { item.GetPropertyAsFloat("BDX"), item.GetPropertyAsFloat("DCONMS") }.MaxMulti();
+            this.DMConflict = item.GetPropertyAsFloat("DF") > 0 ? item.GetPropertyAsFloat("DF") : new float[] { item.GetPropertyAsFloat("BDX"), item.GetPropertyAsFloat("DCONMS") }.MaxMulti();
             this.ZConflict = item.GetPropertyAsFloat("LBX") > 0 ? item.GetPropertyAsFloat("LBX") : new float[] { item.GetPropertyAsFloat("LCF"), item.GetPropertyAsFloat("LPR") }.AvgNonZero();
             this.ZInfluence = item.GetPropertyAsFloat("LPR");
             this.ZNose = item.GetPropertyAsFloat("SDL");

@@ -52,7 +52,7 @@
             }
             // DMConflict takes the largest of BDX, DCONMS and DF, so a missing value of zero never
             // wins over a set one.
-            DMConflict = (float)new float[] { item.GetPropertyAsFloat("BDX"), item.GetPropertyAsFloat("DCONMS"), item.GetPropertyAsFloat("DF") }.MaxMulti();
+            DMConflict = new float[] { item.GetPropertyAsFloat("BDX"), item.GetPropertyAsFloat("DCONMS"), item.GetPropertyAsFloat("DF") }.MaxMulti();
             CLength = item.GetPropertyAsFloat("LU");
             NeckDia = item.GetPropertyAsFloat("DN");
             DMMin = MasksSubNr == 222 ? item.GetPropertyAsFloat("DCN") : item.GetPropertyAsFloat("DC");

@@ -29,7 +29,7 @@ namespace ISOPartDataProvider
             DMConflict = item.GetPropertyAsFloat("DF");
             if (DMConflict == 0)
             {
-                DMConflict = (float)System.Math.Max(item.GetPropertyAsFloat("DCON"), item.GetPropertyAsFloat("DCONMS"));
+                DMConflict = System.Math.Max(item.GetPropertyAsFloat("DCON"), item.GetPropertyAsFloat("DCONMS"));
             }
             if (DMConflict == 0)
             {

@@ -29,7 +29,7 @@ namespace ISOPartDataProvider
             UseLength = 0;
             // Length is the largest of OAL, THUB and CW, so a missing OAL is covered by the hub or
             // cutting width.
-            Length = (float)new float[] { item.GetPropertyAsFloat("OAL"), item.GetPropertyAsFloat("THUB"), item.GetPropertyAsFloat("CW") }.MaxMulti();
+            Length = new float[] { item.GetPropertyAsFloat("OAL"), item.GetPropertyAsFloat("THUB"), item.GetPropertyAsFloat("CW") }.MaxMulti();
         }
     }
 }

@@ -32,8 +32,8 @@ namespace ISOPartDataProvider
             CLength = item.GetPropertyAsFloat("L");
             // The larger of the cutting depth and max depth of cut serves as both use length and
             // nose Z, e.g. CDX 12 and APMX 8 give 12.
-            UseLength = (float)Math.Max(item.GetPropertyAsFloat("CDX"), item.GetPropertyAsFloat("APMX"));
-            ZNose = (float)Math.Max(item.GetPropertyAsFloat("CDX"), item.GetPropertyAsFloat("APMX"));
+            UseLength = Math.Max(item.GetPropertyAsFloat("CDX"), item.GetPropertyAsFloat("APMX"));
+            ZNose = Math.Max(item.GetPropertyAsFloat("CDX"), item.GetPropertyAsFloat("APMX"));
             Length = item.GetPropertyAsFloat("OAL");
             CWidth = item.GetPropertyAsFloat("CW");
             // WFS is preferred over WF when it is non-zero; left-hand cartridges negate the

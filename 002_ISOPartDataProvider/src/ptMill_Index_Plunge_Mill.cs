@@ -35,7 +35,7 @@ namespace ISOPartDataProvider
             // When OAL equals LPR, the shank length LS is subtracted, e.g. OAL 100 and LS 40 give
             // 60; otherwise LPR is used.
             ZInfluence = item.GetPropertyAsFloat("OAL") != 0 && item.GetPropertyAsFloat("OAL") == item.GetPropertyAsFloat("LPR") ? item.GetPropertyAsFloat("OAL") - item.GetPropertyAsFloat("LS") : item.GetPropertyAsFloat("LPR");
-            DMConflict = (float)System.Math.Max(item.GetPropertyAsFloat("DCON"), item.GetPropertyAsFloat("DCONMS"));
+            DMConflict = System.Math.Max(item.GetPropertyAsFloat("DCON"), item.GetPropertyAsFloat("DCONMS"));
             if (item.GetPropertyAsFloat("AZ") > 0)
             {
                 ZNose = item.GetPropertyAsFloat("AZ");

@@ -88,7 +88,7 @@ namespace ISOPartDataProvider {
                 Length = item.GetPropertyAsFloat("OAL");
                 ZInfluence = item.GetPropertyAsFloat("LTA");
                 XInfluence = item.GetPropertyAsFloat("RADW");
-                ArcInfluence = item.GetPropertyAsShort("BAWS") > 0 ? (short)item.GetPropertyAsShort("BAWS") : (short)90;
+                ArcInfluence = item.GetPropertyAsShort("BAWS") > 0 ? item.GetPropertyAsShort("BAWS") : (short)90;
                 KeyWord = item.GetProperty("HF");
             }
             if (MasksSubNr == 189) {
