@@ -12,7 +12,7 @@ namespace GalviDex.WTP.WT_URI_Handler {
         private IContainer components;
         private WTButton btnOk;
         private ProgressBar progressBar;
-        private WTTextBox wtTextBox1;
+        private WTTextBox txtLog;
         private WTCheckBox btnDetails;
         #region CToR and IDisposable
 
@@ -45,7 +45,7 @@ namespace GalviDex.WTP.WT_URI_Handler {
         }
 
         public void Init() {
-            wtTextBox1.Text = "Initializing...";
+            txtLog.Text = "Initializing...";
             btnOk.Focus();
             ShowDialog();
         }
@@ -97,14 +97,14 @@ namespace GalviDex.WTP.WT_URI_Handler {
         }
 
         private void AddLogLine(string msg) {
-            this.SafeInvoke(form => form.wtTextBox1.AppendText("\r\n" + msg));
+            this.SafeInvoke(form => form.txtLog.AppendText("\r\n" + msg));
         }
 
         #endregion
 
         #region Details button
 
-        private void btnDetailz_CheckedChanged(object sender, EventArgs e) {
+        private void btnDetails_CheckedChanged(object sender, EventArgs e) {
             ChangeDetailsVisibility(btnDetails.Checked);
         }
 
@@ -124,7 +124,7 @@ namespace GalviDex.WTP.WT_URI_Handler {
             var resources = new ComponentResourceManager(typeof(SimpleActionProgressReporterForm));
             progressBar = new ProgressBar();
             btnOk = new WTButton();
-            wtTextBox1 = new WTTextBox();
+            txtLog = new WTTextBox();
             btnDetails = new WTCheckBox();
             SuspendLayout();
             // progressBar
@@ -145,14 +145,14 @@ namespace GalviDex.WTP.WT_URI_Handler {
             btnOk.TabIndex = 5;
             btnOk.Text = "OK";
             btnOk.UseVisualStyleBackColor = true;
-            // wtTextBox1
-            wtTextBox1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            wtTextBox1.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 204);
-            wtTextBox1.Location = new Point(12, 47);
-            wtTextBox1.Multiline = true;
-            wtTextBox1.Name = "wtTextBox1";
-            wtTextBox1.Size = new Size(636, 368);
-            wtTextBox1.TabIndex = 9;
+            // txtLog
+            txtLog.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            txtLog.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 204);
+            txtLog.Location = new Point(12, 47);
+            txtLog.Multiline = true;
+            txtLog.Name = "txtLog";
+            txtLog.Size = new Size(636, 368);
+            txtLog.TabIndex = 9;
             // btnDetails
             btnDetails.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             btnDetails.Appearance = Appearance.Button;
@@ -163,12 +163,12 @@ namespace GalviDex.WTP.WT_URI_Handler {
             btnDetails.TabIndex = 10;
             btnDetails.Text = "INFO";
             btnDetails.UseVisualStyleBackColor = true;
-            btnDetails.CheckedChanged += btnDetailz_CheckedChanged;
+            btnDetails.CheckedChanged += btnDetails_CheckedChanged;
             // SimpleActionProgressReporterForm
             AcceptButton = btnOk;
             ClientSize = new Size(660, 427);
             Controls.Add(btnDetails);
-            Controls.Add(wtTextBox1);
+            Controls.Add(txtLog);
             Controls.Add(progressBar);
             Controls.Add(btnOk);
             FormBorderStyle = FormBorderStyle.FixedSingle;
