@@ -429,7 +429,7 @@ namespace GalviDex.Base
         void TestConnection(string username, bool leaveConnectionOpened = false)
         {
             WTLogin loginForm = null;
-            var isIdle = false; // well be true if something is changed in the connection, then it will be flushed to regristy
+            var connectionStringChanged = false; // well be true if something is changed in the connection, then it will be flushed to regristy
             WTUser = username;
             // The saved string is used only if it points at the same data source path as the
             // current one; otherwise the current string is kept.
@@ -445,7 +445,7 @@ namespace GalviDex.Base
                 {
                     // Set whenever an attempt fails, so the string that finally works gets written
                     // to the registry. A first-try success never touches the registry.
-                    isIdle = true;
+                    connectionStringChanged = true;
 
                     if (IsConnectionActive && !leaveConnectionOpened)
                         CloseConnection();
@@ -496,7 +496,7 @@ namespace GalviDex.Base
                     // Persisting happens only after a successful open, so a string that never
                     // worked is never stored. A registry write failure is only logged and does not
                     // fail the logon.
-                    if(isIdle) // l.e.set or re-set the connection string - more optimal string format that have worked at least once
+                    if(connectionStringChanged) // l.e.set or re-set the connection string - more optimal string format that have worked at least once
                         try
                         {
                             SetRegistryConnectionString();
@@ -957,7 +957,7 @@ namespace GalviDex.Base
                     conn = transaction.Connection;
                 // True when this call took the connection from GetConnection; only then is it
                 // handed back through ReleaseConnection.
-                bool isUncatchable = conn == null;
+                bool noConnGiven = conn == null;
                 selectCmd.Transaction = transaction;
                 conn = conn ?? GetConnection();
                 // Fill appends rows to a reused table. Existing rows stay, and when the table has
@@ -979,7 +979,7 @@ namespace GalviDex.Base
                 }
                 finally
                 {
-                    if (isUncatchable)
+                    if (noConnGiven)
                         ReleaseConnection(conn);
                 }
                 return retval;
@@ -1176,7 +1176,7 @@ namespace GalviDex.Base
 
         public IEnumerable<string> GetPrimaryKeys(string tableName, DbConnection conn = null)
         {
-            var noConnGiven = conn != null;
+            var connGiven = conn != null;
             var cmdGetSchema = GetCommand("SELECT * FROM " + tableName + " WHERE 1=0", conn ?? GetConnection());
             DbDataReader dbReader = null;
             DataTable dtSchema = null;
@@ -1189,14 +1189,14 @@ namespace GalviDex.Base
             {
                 if (dbReader != null)
                     dbReader.Close();
-                if (!noConnGiven && cmdGetSchema.Connection != null)
+                if (!connGiven && cmdGetSchema.Connection != null)
                     ReleaseConnection(cmdGetSchema.Connection);
             }
             // Deferred query: it is evaluated when enumerated, from the schema table already held
             // in memory after the reader is closed.
-            var pkeys = from T in dtSchema.AsEnumerable()
-                        where T.Field<bool>("IsKey")
-                        select T.Field<string>("ColumnName");
+            var pkeys = from row in dtSchema.AsEnumerable()
+                        where row.Field<bool>("IsKey")
+                        select row.Field<string>("ColumnName");
             return pkeys;
         }
 
@@ -1273,10 +1273,10 @@ namespace GalviDex.Base
         /// <returns>List of existing tables as a subset of <paramref name="tableNamesForCheck"/></returns>
         public List<string> ExcludeMissingTables(string[] tableNamesForCheck, DbConnection conn = null)
         {
-            var tlsel = GetSchema(DbSchemaTarget.Tables, conn: conn);
+            var tables = GetSchema(DbSchemaTarget.Tables, conn: conn);
             // Matching is case-insensitive; names are returned as the schema spells them, not as
             // passed in.
-            return (from dr in tlsel.AsEnumerable()
+            return (from dr in tables.AsEnumerable()
                     where tableNamesForCheck.Contains(dr["TABLE_NAME"].ToString(), StringComparison.InvariantCultureIgnoreCase)
                     select dr["TABLE_NAME"].ToString()).ToList();
         }
